@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Rotates the cylinder through six 60-degree slots by swipe or by tapping a Quad, then slides it
-/// back until BulletInChamberLimit's z, which enters the BulletInChamber state.
+/// back until BulletInChamberLimit's z, which enters the ReadyToClose state.
 /// </summary>
 public class ChamberSelection : MonoBehaviour {
 
@@ -192,7 +192,7 @@ public class ChamberSelection : MonoBehaviour {
 				// Clamps z to the limit so frame overshoot never leaves the bullet past it.
 				this.transform.position = new Vector3(this.transform.position.x, this.transform.position.y, BulletInChamberLimitZvalue);
 
-				GameManagerScriptComponent.ChangeState(GameManagerScript.GameState.BulletInChamber);
+				GameManagerScriptComponent.ChangeState((int)GameManagerScript.state.ReadyToClose);
 				GameManagerScriptComponent.AudioScriptComponent.PlayBulletLoadInChamberSound();
 				// Resets every switch so the next load starts from a clean state.
 				tapDown = false;

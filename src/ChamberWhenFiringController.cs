@@ -53,7 +53,7 @@ public class ChamberWhenFiringController : MonoBehaviour {
 	}
 
 	private void ChangeStateToDisplayBullet() {
-		GameManagerScriptComponent.ChangeState(GameManagerScript.GameState.PullThatGunBackNoBullet);
+		GameManagerScriptComponent.ChangeState((int)GameManagerScript.state.DisplayBulletThenLoadAgain);
 		GameManagerScriptComponent.AudioScriptComponent.PlayBulletTakenOutSound();
 	}
 

@@ -41,7 +41,7 @@ public class UI_GunSelectionScreen : MonoBehaviour
 	private void OnDisable()
 	{
 		
-		PlayerPrefs.SetInt("RagingBull_Purchase", BtnLabel_Setter(GunSelection_btn[0].GetComponent<UILabel>().text));
+		PlayerPrefs.SetInt("RagingBull_Purchase", BtnLabel_Setter(GunSelection_btn[2].GetComponent<UILabel>().text));
 		PlayerPrefs.SetInt("ColtSSA_Purchase", BtnLabel_Setter(GunSelection_btn[1].GetComponent<UILabel>().text));
 		PlayerPrefs.SetInt("Magnum_Purchase", BtnLabel_Setter(GunSelection_btn[2].GetComponent<UILabel>().text));
 		PlayerPrefs.SetInt("Pinklady_Purchase", BtnLabel_Setter(GunSelection_btn[3].GetComponent<UILabel>().text));

@@ -130,6 +130,18 @@ public class UI_PaidMediaScreen : MonoBehaviour {
 	{
 		PlayerPrefs.SetString("Youtube_Link", youtubeTextField.transform.GetComponentInChildren<UILabel>().text);
 	}
+	void EmailidField()
+	{
+		PlayerPrefs.SetString("Username", emailidField.GetComponent<UILabel>().text);
+	}
+	void PasswordField()
+	{
+		PlayerPrefs.SetString("Password", passwordField.GetComponent<UILabel>().text);
+	}
+	void RecipentField()
+	{
+		PlayerPrefs.SetString("SenderID", recipentField.GetComponent<UILabel>().text);
+	}
 
 	void Back_btn_ChallengeScreen()
 	{
