@@ -3,8 +3,6 @@ using Xunit;
 
 public class ColtTests
 {
-	static float Angle(string name) { return Game.Find(name).transform.eulerAngles.z; }
-
 	[Fact]
 	public void EmptyChamberReopensTheCoverAndAFlickOntoTheCartridgeFires()
 	{
@@ -13,16 +11,16 @@ public class ColtTests
 		Assert.Contains("sound: ColtCover", load);
 		Assert.Contains("sound: BulletLoadInChamber", load);
 		Assert.Equal(2.16f, Game.Find("Bullet").transform.position.z, 2);
-		Assert.Equal(0f, Angle("ChamberCover"), 1);
+		Assert.Equal(0f, Game.Angle("ChamberCover"), 1);
 		string shot = game.Do(Game.Fire + "\nwait 2");
 		Assert.Contains("sound: HammerClearChamber", shot);
 		Assert.Contains("sound: BulletTakenOut", shot);
-		Assert.Equal(45f, Angle("ChamberCover"), 1);
+		Assert.Equal(45f, Game.Angle("ChamberCover"), 1);
 		Assert.Equal(5.35f, Game.Find("Bullet").transform.position.z, 2);
 
 		game.Do("press 300 240\nmove 400 240\nrelease\nwait 1.5\npress 400 100\nmove 400 300\nrelease\nwait 1.2");
 		Assert.Contains("sound: CylinderSpinning", game.Do("press 400 300\nmove 400 230 3\nrelease\nwait 3"));
-		Assert.Equal(120f, Angle("Cylinder"), 0);
+		Assert.Equal(120f, Game.Angle("Cylinder"), 0);
 		Assert.Contains("sound: GunShot", game.Do(Game.Fire));
 		Assert.Contains("shown GameOverScreen", game.Do("wait 2.6"));
 	}
@@ -38,7 +36,7 @@ public class ColtTests
 		game.Do(Game.ColtLoaded);
 		Game.Find("Cylinder").transform.rotation = Quaternion.Euler(0, 0, angle);
 		string shot = game.Do(Game.Fire);
-		Assert.Equal(snapped, Angle("Cylinder"), 0);
+		Assert.Equal(snapped, Game.Angle("Cylinder"), 0);
 		Assert.Contains(snapped == 120 ? "sound: GunShot" : "sound: HammerClearChamber", shot);
 	}
 

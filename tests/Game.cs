@@ -30,10 +30,13 @@ public sealed class Game
 	{
 		int start = output.GetStringBuilder().Length;
 		foreach (string line in string.Format(commands, args).Split('\n')) Host.Run(line);
-		return output.ToString().Substring(start);
+		string printed = output.ToString().Substring(start);
+		Assert.DoesNotContain("exception in", printed);
+		return printed;
 	}
 
 	public static GameObject Find(string name) { return Engine.FindAny(name); }
 	public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
+	public static float Angle(string name) { return Find(name).transform.eulerAngles.z; }
 	public static bool Active(string name) { return Find(name).activeInHierarchy; }
 }

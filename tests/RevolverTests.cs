@@ -3,8 +3,6 @@ using Xunit;
 
 public class RevolverTests
 {
-	static float Angle(string name) { return Game.Find(name).transform.eulerAngles.z; }
-
 	[Fact]
 	public void LoadedChamberFiresAndTheGameOverScreenShowsTheChallenge()
 	{
@@ -14,7 +12,9 @@ public class RevolverTests
 		Assert.Contains("sound: ChamberOpen", round);
 		Assert.Contains("sound: BulletLoadInChamber", round);
 		Assert.Contains("sound: ChamberClosed", round);
-		string shot = game.Do(Game.Fire);
+		game.Do("click ProceedButton\nwait 1.5\npress 300 240\nmove 350 260\nrelease");
+		Assert.True(Game.Find("Main Camera").transform.position.x < -0.3f);
+		string shot = game.Do("click PullTriggerButton");
 		Assert.Contains("sound: GunShot", shot);
 		Assert.Contains("shown Blood", shot);
 		Assert.Contains("vibrate", shot);
@@ -39,7 +39,7 @@ public class RevolverTests
 		Assert.Equal(3f, Game.Find("Bullet").transform.position.z, 1);
 		// The second load by swiping: 100 px right turns the bullet to 300, then down seats it.
 		game.Do("press 300 100\nmove 400 100\nrelease\nwait 0.5\npress 400 400\nmove 400 300\nrelease\nwait 2");
-		Assert.Equal(300f, Angle("Bullet"), 0);
+		Assert.Equal(300f, Game.Angle("Bullet"), 0);
 		game.Do("press 400 100\nmove 400 300\nrelease\nwait 1.2");
 		Assert.Contains("sound: GunShot", game.Do(Game.Fire));
 	}
@@ -52,7 +52,7 @@ public class RevolverTests
 		string spin = game.Do("press 400 300\nmove 400 150 5\nrelease\nwait 3");
 		Assert.Contains("sound: CylinderSpinning", spin);
 		Assert.Contains("sound: CylinderStop", spin);
-		Assert.Equal(120f, Angle("Cylinder"), 0);
+		Assert.Equal(120f, Game.Angle("Cylinder"), 0);
 		Assert.Contains("sound: HammerClearChamber", game.Do(Game.Fire));
 	}
 
@@ -68,7 +68,7 @@ public class RevolverTests
 		game.Do(Game.RevolverLoaded, "Quad300");
 		Game.Find("Cylinder").transform.rotation = Quaternion.Euler(0, 0, angle);
 		string shot = game.Do(Game.Fire);
-		Assert.Equal(snapped, Angle("Cylinder"), 0);
+		Assert.Equal(snapped, Game.Angle("Cylinder"), 0);
 		Assert.Contains(snapped == 0 ? "sound: GunShot" : "sound: HammerClearChamber", shot);
 	}
 
@@ -82,7 +82,7 @@ public class RevolverTests
 		Game game = new Game("Gun_Magnum");
 		game.Do("wait 2.5\nclick ProceedButton\nwait 4.5\npress 400 300\nmove 400 100\nrelease\nwait 1.5");
 		game.Do("press 300 100\nmove {0} 100 10\nrelease\nwait 1\npress 400 400\nmove 400 300\nrelease\nwait 0.5", 300 + pixels);
-		Assert.Equal(chamber, Angle("Bullet") % 360, 0);
+		Assert.Equal(chamber, Game.Angle("Bullet") % 360, 0);
 		Assert.Equal(2, Game.Find("GameManager").GetComponent<GameManagerScript>().GunState);
 	}
 
