@@ -49,7 +49,7 @@ public static class Scenes
 		return go;
 	}
 
-	static GameObject Input(string name, GameObject parent, UILabel label, GameObject receiver, string functionName)
+	static GameObject InputField(string name, GameObject parent, UILabel label, GameObject receiver, string functionName)
 	{
 		GameObject go = Obj(name, parent);
 		UIInput input = go.AddComponent<UIInput>();
@@ -148,16 +148,16 @@ public static class Scenes
 		media.mailLabel = Label("Mail_Label", paid, "Mail");
 		media.youtubeTextField = Obj("Youtube_Link", paid, false);
 		Obj("Youtube_Background", media.youtubeTextField);
-		Input("Youtube_Input", media.youtubeTextField, Label("Youtube_Label", null, "Enter Youtube link").GetComponent<UILabel>(), paid, "YoutubeTextField");
+		InputField("Youtube_Input", media.youtubeTextField, Label("Youtube_Label", null, "Enter Youtube link").GetComponent<UILabel>(), paid, "YoutubeTextField");
 		media.mailDialogBox = Obj("Mail_Dialog", paid, false);
 		media.email_DialogBox = Obj("Mail_Form", media.mailDialogBox);
 		media.email_DialogBoxMsg = Label("Mail_Message", media.mailDialogBox, "");
 		media.emailidField = Label("UserID_Label", null, "");
 		media.passwordField = Label("Password_Label", null, "");
 		media.recipentField = Label("Recipient_Label", null, "");
-		Input("Mail_UserID", media.email_DialogBox, media.emailidField.GetComponent<UILabel>(), paid, "EmailidField");
-		Input("Mail_Password", media.email_DialogBox, media.passwordField.GetComponent<UILabel>(), paid, "PasswordField");
-		Input("Mail_Recipient", media.email_DialogBox, media.recipentField.GetComponent<UILabel>(), paid, "RecipentField");
+		InputField("Mail_UserID", media.email_DialogBox, media.emailidField.GetComponent<UILabel>(), paid, "EmailidField");
+		InputField("Mail_Password", media.email_DialogBox, media.passwordField.GetComponent<UILabel>(), paid, "PasswordField");
+		InputField("Mail_Recipient", media.email_DialogBox, media.recipentField.GetComponent<UILabel>(), paid, "RecipentField");
 
 		UI_GunSelectionScreen selection = guns.AddComponent<UI_GunSelectionScreen>();
 		selection.Challenge_Panel = challenge;

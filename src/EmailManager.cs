@@ -10,7 +10,6 @@ public class EmailManager : MonoBehaviour {
 	public string SmtpHost = "localhost";
 	public int SmtpPort = 25;
 	public bool EnableSsl = false;
-	public string Subject = "Challenge";
 
 	void Awake()
 	{
@@ -19,7 +18,7 @@ public class EmailManager : MonoBehaviour {
 
 	public void Mail(string body)
 	{
-		MailMessage message = new MailMessage(PlayerPrefs.GetString("Username"), PlayerPrefs.GetString("SenderID"), Subject, body);
+		MailMessage message = new MailMessage(PlayerPrefs.GetString("Username"), PlayerPrefs.GetString("SenderID"), "Challenge", body);
 		SmtpClient client = new SmtpClient(SmtpHost, SmtpPort);
 		client.EnableSsl = EnableSsl;
 		client.Credentials = new NetworkCredential(PlayerPrefs.GetString("Username"), PlayerPrefs.GetString("Password"));
