@@ -256,6 +256,21 @@ public static class Scenes
 		return audio;
 	}
 
+	static GameObject GunSmoke()
+	{
+		GameObject smoke = Obj("GunSmoke", null, false);
+		smoke.AddComponent<ParticleEmitter>();
+		return smoke;
+	}
+
+	// Aiming: the camera moves with a drag and keeps looking at the barrel.
+	static void Barrel(Camera camera)
+	{
+		BarrelMovement barrel = camera.gameObject.AddComponent<BarrelMovement>();
+		barrel.CameraLookAtTransform = At(Obj("Barrel_Target"), new Vector3(0, 0.5f, 0)).transform;
+		barrel.speed = 0.1f;
+	}
+
 	static Camera MainCamera()
 	{
 		GameObject go = Obj("Main Camera");
@@ -331,15 +346,12 @@ public static class Scenes
 		gun.Camera_CylinderSpinAngle = View("Camera_CylinderSpinAngle", new Vector3(0, 0, 5), Vector3.zero);
 		gun.Camera_BulletLoadingAngle = View("Camera_BulletLoadingAngle", new Vector3(swungOut.x, swungOut.y, 6), swungOut);
 		gun.Camera_FiringAngle = View("Camera_FiringAngle", new Vector3(0, 0.5f, -6), new Vector3(0, 0.5f, 0));
-		gun.GunSmoke = Obj("GunSmoke", null, false);
-		gun.GunSmoke.AddComponent<ParticleEmitter>();
+		gun.GunSmoke = GunSmoke();
 		GameAudio();
 		gun.UIPrefab = GameplayUI();
 
 		camera.gameObject.AddComponent<CameraAngleController>().duration = 1;
-		BarrelMovement barrel = camera.gameObject.AddComponent<BarrelMovement>();
-		barrel.CameraLookAtTransform = At(Obj("Barrel_Target"), new Vector3(0, 0.5f, 0)).transform;
-		barrel.speed = 0.1f;
+		Barrel(camera);
 	}
 
 	// The Colt: the cartridge goes in through the loading gate at the lower right, two chambers
@@ -377,14 +389,11 @@ public static class Scenes
 		colt.Camera_BulletLoadingAngle = View("Camera_BulletLoadingAngle", new Vector3(gate.x + 2, gate.y, 8), gate);
 		colt.Camera_CylinderSpinAngle = View("Camera_CylinderSpinAngle", new Vector3(0, 0, 6), Vector3.zero);
 		colt.Camera_FiringAngle = View("Camera_FiringAngle", new Vector3(0, 0.5f, -6), new Vector3(0, 0.5f, 0));
-		colt.GunSmoke = Obj("GunSmoke", null, false);
-		colt.GunSmoke.AddComponent<ParticleEmitter>();
+		colt.GunSmoke = GunSmoke();
 		GameAudio();
 		colt.UIPrefab = GameplayUI();
 
 		camera.gameObject.AddComponent<ColtCameraController>().duration = 1;
-		BarrelMovement barrel = camera.gameObject.AddComponent<BarrelMovement>();
-		barrel.CameraLookAtTransform = At(Obj("Barrel_Target"), new Vector3(0, 0.5f, 0)).transform;
-		barrel.speed = 0.1f;
+		Barrel(camera);
 	}
 }

@@ -65,11 +65,9 @@ public class MenuTests
 			game.Do("click Quit");
 			Assert.Equal(text, Game.Text("Dialog_Text"));
 			if (text == "Quit?") Assert.Contains("hidden DialogBox", game.Do("click Dialog_Cancel"));
-			else Find("DialogBox").SetActive(false);
+			else Game.Find("DialogBox").SetActive(false);
 		}
 	}
-
-	static GameObject Find(string name) { return Game.Find(name); }
 
 	[Fact]
 	public void RateOkOpensTheStoreAndMarksRatedThenOkQuits()
