@@ -109,7 +109,8 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		PlayerPrefs.UseFile(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt");
-		Host.Start(args.Length > 0 ? args[0] : "MainMenu");
+		// Unity's player starts at the first scene; gun scenes are reached through gun selection.
+		Host.Start("MainMenu");
 		string line;
 		while ((line = Console.ReadLine()) != null)
 			if (!Host.Run(line)) break;

@@ -121,7 +121,7 @@ public static class Scenes
 		mainMenu.Challenge_Panel = challenge;
 		foreach (string handler in new[] { "Play", "Store", "Credit", "Quit" }) Button(handler, menu, menu, handler);
 		mainMenu.DialogBox = Obj("DialogBox", menu, false);
-		Label("Dialog_Text", mainMenu.DialogBox, "");
+		Label("Dialog_Text", mainMenu.DialogBox, "Quit?");
 		Button("Dialog_OK", mainMenu.DialogBox, menu, "Dialog_OK");
 		Button("Dialog_Cancel", mainMenu.DialogBox, menu, "Dialog_Cancel");
 

@@ -77,7 +77,10 @@ public class MenuTests
 		Assert.Contains("open url: https://play.google.com/store/apps/details", game.Do("click Quit\nclick Dialog_OK"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GameRated"));
 		Assert.DoesNotContain("quit", game.Do("wait 0.1"));
-		Assert.Contains("quit", game.Do("click Quit\nclick Dialog_OK"));
+		game = new Game("MainMenu", true);
+		game.Do(Game.ToMenu + "\nclick Quit");
+		Assert.Equal("Quit?", Game.Text("Dialog_Text"));
+		Assert.Contains("quit", game.Do("click Dialog_OK"));
 	}
 
 	[Fact]
