@@ -106,7 +106,7 @@ public static class Host
 
 public static class Program
 {
-	public static void Main(string[] args)
+	public static void Main()
 	{
 		PlayerPrefs.UseFile(Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? "playerprefs.txt");
 		// Unity's player starts at the first scene; gun scenes are reached through gun selection.

@@ -126,18 +126,7 @@ namespace UnityEngine
 			int index = Scenes.FindIndex(s => s.Key == name);
 			if (index < 0) throw new ArgumentException("no scene named " + name);
 
-			List<GameObject> leaving = objects.FindAll(go => !Root(go).keep);
-			foreach (GameObject go in leaving)
-				foreach (Component c in go.components.ToArray())
-				{
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.live) { mb.live = false; Call(mb, "OnDisable"); }
-				}
-			foreach (GameObject go in leaving)
-			{
-				go.destroyed = true;
-				objects.Remove(go);
-			}
+			Unload(objects.FindAll(go => !Root(go).keep));
 			invokes.RemoveAll(i => i.target == null);
 			Print("scene: " + name);
 
@@ -181,8 +170,7 @@ namespace UnityEngine
 
 		static bool ShouldBeLive(MonoBehaviour mb)
 		{
-			GameObject go = mb.gameObject;
-			return !building && !go.isPrefab && !go.destroyed && mb.enabledFlag && go.activeInHierarchy;
+			return InLoadedScene(mb.gameObject) && mb.enabledFlag && mb.gameObject.activeInHierarchy;
 		}
 
 		// Brings each behaviour under go in line with its object's activity and its own enabled flag:
@@ -216,9 +204,15 @@ namespace UnityEngine
 
 		internal static void DestroyObject(GameObject go)
 		{
-			List<GameObject> parts = Tree(go);
+			Unload(Tree(go));
+			go.transform.SetParentLocal(null);
+		}
+
+		// Sends OnDisable to the live behaviours of these objects, then takes them out of the scene.
+		static void Unload(List<GameObject> parts)
+		{
 			foreach (GameObject part in parts)
-				foreach (Component c in part.components)
+				foreach (Component c in part.components.ToArray())
 				{
 					MonoBehaviour mb = c as MonoBehaviour;
 					if (mb != null && mb.live) { mb.live = false; Call(mb, "OnDisable"); }
@@ -228,7 +222,6 @@ namespace UnityEngine
 				part.destroyed = true;
 				objects.Remove(part);
 			}
-			go.transform.SetParentLocal(null);
 		}
 
 		// Calls a parameterless method by name, private ones too. As in Unity, an exception in a
