@@ -8,7 +8,7 @@ using Xunit;
 
 public class PostingTests
 {
-	const string Hit = "wait 2.5\nclick InputBox\ntype InputBox Dance on the table\nclick ProceedButton\nwait 4.5\npress 400 300\nmove 400 100\nrelease\nwait 1.5\ntap Quad300\nwait 2.5\npress 400 100\nmove 400 300\nrelease\nwait 1.2\n" + Game.Fire;
+	static readonly string Hit = "wait 2.5\nclick InputBox\ntype InputBox Dance on the table\n" + string.Format(Game.RevolverLoaded, "Quad300") + "\n" + Game.Fire;
 
 	[Theory]
 	[InlineData("Facebook_btn", "facebook: posted \"Dance on the table\"")]
