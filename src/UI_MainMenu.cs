@@ -23,6 +23,7 @@ public class UI_MainMenu:MonoBehaviour
 		
 		// Reset on every menu start, not just the first launch.
 		PlayerPrefs.SetString ("SocialMediaChosen", "none");
+		PlayerPrefs.SetInt ("isYoutubeOn", 0);
 	}
 	
 	void Update()
@@ -81,8 +82,8 @@ public class UI_MainMenu:MonoBehaviour
 			DialogBox.gameObject.SetActive(true);
 		}
 		
-		// The counter advances after the dialog is shown, so Dialog_OK and Dialog_Cancel see 1
-		// exactly when this quit showed the rate prompt (it was 0 on entry).
+		// The counter advances after the dialog is shown, so while the game is not rated, Dialog_OK
+		// and Dialog_Cancel see 1 exactly when this quit showed the rate prompt (it was 0 on entry).
 		PlayerPrefs.SetInt("AskToRate", PlayerPrefs.GetInt("AskToRate") + 1);
 		// Wraps to 0 on the fifth quit, so the rate prompt returns every fifth quit until
 		// GameRated is set.
@@ -96,7 +97,7 @@ public class UI_MainMenu:MonoBehaviour
 	{
 		// When the rate prompt is showing, declining it quits the app instead of just closing the
 		// dialog.
-		if(PlayerPrefs.GetInt("AskToRate") == 1)
+		if(PlayerPrefs.GetInt("AskToRate") == 1 && PlayerPrefs.GetInt("GameRated") == 0)
 		{
 			UI_ButtonAudio.ButtonPressAudio.Play ();
 			quitting = true;
@@ -111,7 +112,7 @@ public class UI_MainMenu:MonoBehaviour
 	
 	void Dialog_OK()
 	{
-		if(PlayerPrefs.GetInt("AskToRate") == 1)
+		if(PlayerPrefs.GetInt("AskToRate") == 1 && PlayerPrefs.GetInt("GameRated") == 0)
 		{
 			UI_ButtonAudio.ButtonPressAudio.Play ();
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.CALREZO.LifeRoulette");

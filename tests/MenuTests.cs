@@ -34,10 +34,12 @@ public class MenuTests
 		PlayerPrefs.SetInt("ShowTutorial", 0);
 		PlayerPrefs.SetInt("ShowAd", 2);
 		PlayerPrefs.SetString("SocialMediaChosen", "Mail");
+		PlayerPrefs.SetInt("isYoutubeOn", 1);
 		new Game("MainMenu", true).Do(Game.ToMenu);
 		Assert.Equal(0, PlayerPrefs.GetInt("ShowTutorial"));
 		Assert.Equal(2, PlayerPrefs.GetInt("ShowAd"));
 		Assert.Equal("none", PlayerPrefs.GetString("SocialMediaChosen"));
+		Assert.Equal(0, PlayerPrefs.GetInt("isYoutubeOn"));
 	}
 
 	[Fact]
@@ -77,10 +79,15 @@ public class MenuTests
 		Assert.Contains("open url: https://play.google.com/store/apps/details", game.Do("click Quit\nclick Dialog_OK"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GameRated"));
 		Assert.DoesNotContain("quit", game.Do("wait 0.1"));
+		PlayerPrefs.SetInt("AskToRate", 0);
 		game = new Game("MainMenu", true);
 		game.Do(Game.ToMenu + "\nclick Quit");
 		Assert.Equal("Quit?", Game.Text("Dialog_Text"));
-		Assert.Contains("quit", game.Do("click Dialog_OK"));
+		Assert.Contains("hidden DialogBox", game.Do("click Dialog_Cancel"));
+		PlayerPrefs.SetInt("AskToRate", 0);
+		string ok = game.Do("click Quit\nclick Dialog_OK\nwait 0.1");
+		Assert.Contains("quit", ok);
+		Assert.DoesNotContain("open url", ok);
 	}
 
 	[Fact]
