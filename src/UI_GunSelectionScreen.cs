@@ -35,7 +35,7 @@ public class UI_GunSelectionScreen : MonoBehaviour
 		GunSelection_btn[4].GetComponent<UILabel>().text = BtnLabel_Getter(PlayerPrefs.GetInt("Snubnosed_Purchase"));
 		
 		if(PlayerPrefs.GetInt("Magnum_Purchase") < 0)
-		GunSelection_btn[2].GetComponent<UILabel>().text = BtnLabel_Getter(PlayerPrefs.GetInt("Magnum_Purchase"));
+		GunSelection_btn[0].GetComponent<UILabel>().text = BtnLabel_Getter(PlayerPrefs.GetInt("Magnum_Purchase"));
 	}
 	
 	private void OnDisable()
@@ -43,7 +43,7 @@ public class UI_GunSelectionScreen : MonoBehaviour
 		
 		PlayerPrefs.SetInt("RagingBull_Purchase", BtnLabel_Setter(GunSelection_btn[2].GetComponent<UILabel>().text));
 		PlayerPrefs.SetInt("ColtSSA_Purchase", BtnLabel_Setter(GunSelection_btn[1].GetComponent<UILabel>().text));
-		PlayerPrefs.SetInt("Magnum_Purchase", BtnLabel_Setter(GunSelection_btn[2].GetComponent<UILabel>().text));
+		PlayerPrefs.SetInt("Magnum_Purchase", BtnLabel_Setter(GunSelection_btn[0].GetComponent<UILabel>().text));
 		PlayerPrefs.SetInt("Pinklady_Purchase", BtnLabel_Setter(GunSelection_btn[3].GetComponent<UILabel>().text));
 		PlayerPrefs.SetInt("Snubnosed_Purchase", BtnLabel_Setter(GunSelection_btn[4].GetComponent<UILabel>().text));
 		

@@ -162,6 +162,7 @@ public class MenuTests
 		game.Do("click GunSelection_Back");
 		Assert.Equal(1, PlayerPrefs.GetInt("ColtSSA_Purchase"));
 		Assert.Equal(0, PlayerPrefs.GetInt("RagingBull_Purchase"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Magnum_Purchase"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Pinklady_Purchase"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Snubnosed_Purchase"));
 	}
