@@ -80,6 +80,7 @@ public class CameraAngleController : MonoBehaviour {
 		PositionTo = target.position;
 		RotationFrom = this.transform.rotation;
 		RotationTo = target.rotation;
+		TimerForLerp = 0;
 		
 		animating = true;
 		

@@ -83,6 +83,7 @@ public class ColtCameraController : MonoBehaviour {
 		PositionTo = target.position;
 		RotationFrom = this.transform.rotation;
 		RotationTo = target.rotation;
+		TimerForLerp = 0;
 		
 		animating = true;
 		
