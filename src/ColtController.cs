@@ -200,7 +200,7 @@ public class ColtController : MonoBehaviour
 					AudioScriptComponent.PlayColtCoverSound();
 				}
 				
-				fromRotation = transform.rotation;
+				fromRotation = ChamberCover.transform.rotation;
 				toRotation = Quaternion.Euler(0,0,angle);
 				ChamberCover.transform.rotation = Quaternion.Lerp(fromRotation,toRotation,Time.deltaTime * lerpSpeed);
 			}
@@ -276,7 +276,7 @@ public class ColtController : MonoBehaviour
 					AudioScriptComponent.PlayColtCoverSound();
 				}
 				
-				fromRotation = transform.rotation;
+				fromRotation = ChamberCover.transform.rotation;
 				toRotation = Quaternion.Euler(0,0,angle);
 				ChamberCover.transform.rotation = Quaternion.Lerp(fromRotation,toRotation,Time.deltaTime * lerpSpeed);
 			}
