@@ -163,8 +163,8 @@ public class ChamberSelection : MonoBehaviour {
 		if (tapDown == true) {
 			this.transform.rotation = Quaternion.Lerp(this.transform.rotation, toRotation , Time.deltaTime * lerpSpeed);
 			// Rounded euler z must equal the slot exactly, so the lerp must approach it within 0.5
-			// degrees; slot 0 needs z to round to 0, not 360.
-			if (Mathf.Round (this.transform.eulerAngles.z) == ClosestSlotAngle) {
+			// degrees; a z that rounds to 360 counts as slot 0.
+			if (Mathf.Round (this.transform.eulerAngles.z) % 360 == ClosestSlotAngle) {
 				chamberSelect = true;
 				slidingIntoChamber = true;
 				swipeDown = true;

@@ -44,6 +44,8 @@ public class RevolverTests
 		Assert.Contains("sound: GunShot", game.Do(Game.Fire));
 	}
 
+	// After the click the bullet comes out at 300, and tapping Quad0 turns it on through 360 to
+	// seat it.
 	[Fact]
 	public void AFlickSpinsTheCylinderOntoAnotherChamber()
 	{
@@ -54,6 +56,9 @@ public class RevolverTests
 		Assert.Contains("sound: CylinderStop", spin);
 		Assert.Equal(120f, Game.Angle("Cylinder"), 0);
 		Assert.Contains("sound: HammerClearChamber", game.Do(Game.Fire));
+		game.Do("wait 3");
+		Assert.Equal(300f, Game.Angle("Bullet"), 0);
+		Assert.Contains("sound: BulletLoadInChamber", game.Do("tap Quad0\nwait 1"));
 	}
 
 	// DisableCylinderScript snaps to the nearest multiple of 60 (halves go down); the shot follows.
