@@ -150,6 +150,7 @@ public class ColtController : MonoBehaviour
 		}
 		else if(newState == (int)State.SpinningCylinder)
 		{
+			spinStateReady = false;
 			UI.GetComponent<UI_Gameplay>().ProceedButton.SetActive(true);
 			UI.GetComponent<UI_Gameplay>().ProceedButton.GetComponent<TweenAlpha>().Reset();
 			UI.GetComponent<UI_Gameplay>().ProceedButton.GetComponent<TweenAlpha>().Play(true);
@@ -288,7 +289,7 @@ public class ColtController : MonoBehaviour
 	{
 		// Spinning is allowed only after the button has first been released in this state, so the
 		// touch that closed the gate cannot start a spin.
-		if (Input.GetMouseButtonUp(0))
+		if (Input.GetMouseButtonUp(0) && !spinStateReady)
 		{
 			spinStateReady = true;
 			avgSpeed = new Vector3(0, 0, 0);//the pull ends here if avg not added .may need to adjust

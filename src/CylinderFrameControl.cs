@@ -173,9 +173,9 @@ public class CylinderFrameControl : MonoBehaviour {
     void State_ReadyToSpin()
     {
         // A release is needed before a spin gesture counts. This keeps the touch that closed the
-        // cylinder from being read as a flick. The smoothed speed is reset here so an old drag
-        // cannot leak into the next one.
-        if (Input.GetMouseButtonUp(0))
+        // cylinder from being read as a flick. Only that first release resets the smoothed speed,
+        // so a drag from the last round cannot leak into this one; later releases launch below.
+        if (Input.GetMouseButtonUp(0) && !spinStateReady)
         {
             spinStateReady = true;
             avgSpeed = new Vector3(0, 0, 0);

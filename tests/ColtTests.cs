@@ -19,10 +19,19 @@ public class ColtTests
 		Assert.Equal(5.35f, Game.Find("Bullet").transform.position.z, 2);
 
 		game.Do("press 300 240\nmove 400 240\nrelease\nwait 1.5\npress 400 100\nmove 400 300\nrelease\nwait 1.2");
-		Assert.Contains("sound: CylinderSpinning", game.Do("press 400 300\nmove 400 230 3\nrelease\nwait 3"));
+		Assert.Contains("sound: CylinderSpinning", game.Do("press 400 300\nmove 400 265 3\nrelease\nwait 3"));
 		Assert.Equal(120f, Game.Angle("Cylinder"), 0);
 		Assert.Contains("sound: GunShot", game.Do(Game.Fire));
 		Assert.Contains("shown GameOverScreen", game.Do("wait 2.6"));
+	}
+
+	// A spin drag held still for a frame before lifting still coasts on its smoothed speed.
+	[Fact]
+	public void ASpinHeldStillBeforeLiftingCoastsOn()
+	{
+		Game game = new Game("Gun_Colt");
+		game.Do(Game.ColtLoaded + "\npress 400 300\nmove 400 230 3\nwait 0.0167\nrelease\nwait 3");
+		Assert.Equal(180f, Game.Angle("Cylinder"), 0);
 	}
 
 	// CorrectCylinderAngle snaps to the nearest multiple of 60; the cartridge fires at 120.
