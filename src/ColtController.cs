@@ -447,14 +447,14 @@ public class ColtController : MonoBehaviour
 			// frame rate.
 			Cylinder.transform.Rotate (-Cylinder.transform.forward * spinSpeed.z * spinRotationSpeed);
 			
-			if (spinSpeed.z != 0 && !AudioScriptComponent.isSpinningSoundPlaying())
+			if ((spinSpeed.z <= -0.07f || spinSpeed.z >= 0.07f) && !AudioScriptComponent.isSpinningSoundPlaying())
 			{
 				AudioScriptComponent.PlayCylinderSpinningSound();
 			}
 			
-			// Below 0.07 the cylinder is treated as stopped for sound. This check runs every
-			// frame, including frames where the snap already stopped the sound.
-			if (spinSpeed.z > -0.07f && spinSpeed.z < 0.07f)
+			// Below 0.07 the cylinder is treated as stopped for sound: the spinning sound starts
+			// only above it, and below it a playing spinning sound gives way to the stop sound once.
+			if (spinSpeed.z > -0.07f && spinSpeed.z < 0.07f && AudioScriptComponent.isSpinningSoundPlaying())
 			{
 				AudioScriptComponent.StopCylinderSpinningSound();
 				AudioScriptComponent.PlayCylinderStopSound();

@@ -342,12 +342,15 @@ public class CylinderFrameControl : MonoBehaviour {
             // turns nothing, so the snapped rotation set above stays in place.
             CylinderChildObject.transform.Rotate(-CylinderChildObject.transform.forward * spinSpeed.z * spinRotationSpeed);
 
-            // This dead zone runs every frame while cylinderSpinReady is set. As long as the speed
-            // stays near zero, the stop calls repeat each frame.
+            // This dead zone runs every frame while cylinderSpinReady is set. While the speed stays
+            // near zero, a playing spinning sound gives way to the stop sound once.
             if (spinSpeed.z > -0.1f && spinSpeed.z < 0.1f)
             {
-                GameManagerScriptComponent.AudioScriptComponent.StopCylinderSpinningSound();
-                GameManagerScriptComponent.AudioScriptComponent.PlayCylinderStopSound();
+                if (GameManagerScriptComponent.AudioScriptComponent.isSpinningSoundPlaying())
+                {
+                    GameManagerScriptComponent.AudioScriptComponent.StopCylinderSpinningSound();
+                    GameManagerScriptComponent.AudioScriptComponent.PlayCylinderStopSound();
+                }
             }
             else if (spinSpeed.z != 0 && GameManagerScriptComponent.AudioScriptComponent.isSpinningSoundPlaying() == false)
             {
