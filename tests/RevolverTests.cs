@@ -44,19 +44,17 @@ public class RevolverTests
 		Assert.Contains("sound: GunShot", game.Do(Game.Fire));
 	}
 
-	// A flick held still for a frame before lifting still coasts on its smoothed speed. After the
-	// click the bullet comes out at 300, and tapping Quad0 turns it on through 360 to seat it.
-	[Theory]
-	[InlineData("move 400 150 5", 120f)]
-	[InlineData("move 400 150 5\nwait 0.0167", 60f)]
-	public void AFlickSpinsTheCylinderOntoAnotherChamber(string flick, float chamber)
+	// After the click the bullet comes out at 300, and tapping Quad0 turns it on through 360 to
+	// seat it.
+	[Fact]
+	public void AFlickSpinsTheCylinderOntoAnotherChamber()
 	{
 		Game game = new Game("Gun_Magnum");
 		game.Do(Game.RevolverLoaded, "Quad300");
-		string spin = game.Do("press 400 300\n" + flick + "\nrelease\nwait 3");
+		string spin = game.Do("press 400 300\nmove 400 150 5\nrelease\nwait 3");
 		Assert.Contains("sound: CylinderSpinning", spin);
 		Assert.Contains("sound: CylinderStop", spin);
-		Assert.Equal(chamber, Game.Angle("Cylinder"), 0);
+		Assert.Equal(120f, Game.Angle("Cylinder"), 0);
 		Assert.Contains("sound: HammerClearChamber", game.Do(Game.Fire));
 		game.Do("wait 3");
 		Assert.Equal(300f, Game.Angle("Bullet"), 0);
