@@ -63,31 +63,32 @@ public class CylinderFrameControl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // States 3 and 4 share the spin handler. Inside it, they differ by checking GunState.
+        // ReadyToSpin and ReadyToFire share the spin handler. Inside it, they differ by checking
+        // GunState.
         switch (GameManagerScriptComponent.GunState)
         {
             // Ready to open State:
-            case 0:
+            case (int)GameManagerScript.state.ReadyToOpen:
                 State_ReadyToOpen();
             break;
             
             // Loading Bullet State:
-            case 1:
+            case (int)GameManagerScript.state.LoadingBullet:
                 State_LoadingBullet();
             break;
 
             // Ready to Close State:
-            case 2:
+            case (int)GameManagerScript.state.ReadyToClose:
                 State_ReadyToClose();
             break;
 
             // Ready to Spin State:
-            case 3:
+            case (int)GameManagerScript.state.ReadyToSpin:
                 State_ReadyToSpin();
             break;
 
             //Player Just Shot and can Spin the Cylinder again:
-            case 4:
+            case (int)GameManagerScript.state.ReadyToFire:
                 State_ReadyToSpin();
             break;
         }
@@ -110,7 +111,7 @@ public class CylinderFrameControl : MonoBehaviour {
                 else if (angle < -(GameManagerScriptComponent.CylinderSwivelOutAngle - 2))
                 {
                     angle = -(GameManagerScriptComponent.CylinderSwivelOutAngle);
-                    GameManagerScriptComponent.ChangeState(1);
+                    GameManagerScriptComponent.ChangeState((int)GameManagerScript.state.LoadingBullet);
                     GameManagerScriptComponent.AudioScriptComponent.PlayChamberOpenSound();
 
                 }
@@ -159,7 +160,7 @@ public class CylinderFrameControl : MonoBehaviour {
                     // Reset all rotation vars:
 
                     transform.localRotation = Quaternion.Euler(0, 0, 0);
-                    GameManagerScriptComponent.ChangeState(3);
+                    GameManagerScriptComponent.ChangeState((int)GameManagerScript.state.ReadyToSpin);
 
                     // The cylinder is unparented after closing, so its spin rotation is separate
                     // from this frame's swivel.
@@ -207,8 +208,9 @@ public class CylinderFrameControl : MonoBehaviour {
                 dragging = true;
             }
 
-            // Spin input is only read in state 3. State 4 shares this method but blocks new drags.
-            if (Input.GetMouseButton(0) && dragging && !GameManagerScriptComponent.FreezeControls && GameManagerScriptComponent.GunState == 3)
+            // Spin input is only read in ReadyToSpin. ReadyToFire shares this method but blocks new
+            // drags.
+            if (Input.GetMouseButton(0) && dragging && !GameManagerScriptComponent.FreezeControls && GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToSpin)
             {
 
                 // Mouse Y is negated, so a swipe down gives a positive z speed. avgSpeed is
@@ -218,7 +220,7 @@ public class CylinderFrameControl : MonoBehaviour {
                 avgSpeed = Vector3.Lerp(avgSpeed, spinSpeed, Time.deltaTime * 50f);
 
             }
-            else if (GameManagerScriptComponent.GunState == 3)
+            else if (GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToSpin)
             {
                 // On the first frame after release, the smoothed drag speed becomes the launch
                 // speed. After that it decays toward zero at spinLerpSpeed.
@@ -360,8 +362,8 @@ public class CylinderFrameControl : MonoBehaviour {
             GameManagerScriptComponent.AudioScriptComponent.AdjustPitch(spinSpeed.z);
         }
 
-        // In state 4 any leftover spin is cut off, and its sound is stopped when a shot is taken.
-        if (GameManagerScriptComponent.AudioScriptComponent.isSpinningSoundPlaying() == true && GameManagerScriptComponent.GunState == 4)
+        // In ReadyToFire any leftover spin is cut off, and its sound is stopped when a shot is taken.
+        if (GameManagerScriptComponent.AudioScriptComponent.isSpinningSoundPlaying() == true && GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToFire)
         {
             spinSpeed.z = 0;
             GameManagerScriptComponent.AudioScriptComponent.StopCylinderSpinningSound();
@@ -371,7 +373,7 @@ public class CylinderFrameControl : MonoBehaviour {
 
     public void ProceedToShoot()
     {
-        GameManagerScriptComponent.ChangeState(4);
+        GameManagerScriptComponent.ChangeState((int)GameManagerScript.state.ReadyToFire);
     }
 
 }

@@ -81,7 +81,7 @@ public class DisplayBulletAnimation : MonoBehaviour
                 GameManagerScriptComponent.FreezeControls = false;
                 // The previous state is now DisplayBulletThenLoadAgain, so this takes the reload
                 // path and skips the bullet tween.
-                GameManagerScriptComponent.ChangeState(1);
+                GameManagerScriptComponent.ChangeState((int)GameManagerScript.state.LoadingBullet);
                 transform.GetComponent<DisplayBulletAnimation>().enabled = false;
             }
         }

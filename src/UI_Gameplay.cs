@@ -99,7 +99,7 @@ public class UI_Gameplay : MonoBehaviour
 	
 	private void Proceed()
 	{
-		// Only states 0 (challenge input) and 3 (cylinder spun) react. In any other state the tap
+		// Only the challenge input and spin states react. In any other state the tap
 		// only plays the click sound.
 		if(GetStateForProceed() == "InputChallenge")
 		{
@@ -175,28 +175,28 @@ public class UI_Gameplay : MonoBehaviour
 	
 	/// <summary>
 	/// Maps the controller's numeric state to a Proceed action. Returns null for every state other
-	/// than 0 and 3.
+	/// than the first (challenge input) and the spin state.
 	/// </summary>
 	private string GetStateForProceed()
 	{
 		if(isCurrentGunColt)
 		{
-			if(ColtGunScriptComponent.CurrentState == 0)
+			if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.OpeningCover)
 			{
 				return "InputChallenge";
 			}
-			else if(ColtGunScriptComponent.CurrentState == 3)
+			else if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.SpinningCylinder)
 			{
 				return "SpinCylinder";
 			}
 		}
 		else
 		{
-			if(GameManagerScriptComponent.GunState == 0)
+			if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToOpen)
 			{
 				return "InputChallenge";
 			}
-			else if(GameManagerScriptComponent.GunState == 3)
+			else if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToSpin)
 			{
 				return "SpinCylinder";
 			}
@@ -453,29 +453,29 @@ public class UI_Gameplay : MonoBehaviour
 			CheckboxTick.SetActive(true);
 			
 			// Turning hints on shows only the hint for the current state. The Colt reuses the
-			// revolver spin and barrel hints for states 3 and 4.
+			// revolver spin and barrel hints for its spin and firing states.
 			if(isCurrentGunColt)
 			{
-				if(ColtGunScriptComponent.CurrentState == 0)
+				if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.OpeningCover)
 				{
 					if(proceededFromChallengeInput)
 					{
 						Tutorial_Colt_OpenCover.SetActive(true);
 					}
 				}
-				else if(ColtGunScriptComponent.CurrentState == 1)
+				else if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.LoadingBullet)
 				{
 					Tutorial_Colt_LoadBullet.SetActive(true);
 				}
-				else if(ColtGunScriptComponent.CurrentState == 2)
+				else if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.ClosingCover)
 				{
 					Tutorial_Colt_CloseCover.SetActive(true);
 				}
-				else if(ColtGunScriptComponent.CurrentState == 3)
+				else if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.SpinningCylinder)
 				{
 					Tutorial_SpinCylinder.SetActive(true);
 				}
-				else if(ColtGunScriptComponent.CurrentState == 4)
+				else if(ColtGunScriptComponent.CurrentState == (int)ColtController.State.Firing)
 				{
 					// No barrel hint once the shot has been fired.
 					if(!ColtGunScriptComponent.GunSmoke.activeSelf)
@@ -486,7 +486,7 @@ public class UI_Gameplay : MonoBehaviour
 			}
 			else
 			{
-				if(GameManagerScriptComponent.GunState == 0)
+				if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToOpen)
 				{
 					if(proceededFromChallengeInput)
 					{
@@ -494,19 +494,19 @@ public class UI_Gameplay : MonoBehaviour
 						Debug.Log("Testing");
 					}
 				}
-				else if(GameManagerScriptComponent.GunState == 2)
+				else if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToClose)
 				{
 					Tutorial_CloseCylinder.SetActive(true);
 				}
-				else if(GameManagerScriptComponent.GunState == 1)
+				else if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.LoadingBullet)
 				{
 					Tutorial_LoadBullet.SetActive(true);
 				}
-				else if(GameManagerScriptComponent.GunState == 3)
+				else if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToSpin)
 				{
 					Tutorial_SpinCylinder.SetActive(true);
 				}
-				else if(GameManagerScriptComponent.GunState == 4)
+				else if(GameManagerScriptComponent.GunState == (int)GameManagerScript.state.ReadyToFire)
 				{
 					if(!GameManagerScriptComponent.GunSmoke.activeSelf)
 					{
