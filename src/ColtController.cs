@@ -540,12 +540,12 @@ public class ColtController : MonoBehaviour
 		
 		// Must run after ShowAd is updated above, because the button height is read from the new
 		// count.
-		PullTriggerButtonBtn();
+		SetPullTriggerButtonYPosition();
 		UI.GetComponent<UI_Gameplay>().PullTriggerButton.transform.localPosition = new Vector3(0,PullTriggerButtonYPosition,40);
 	}
 
 	
-	private void PullTriggerButtonBtn()
+	private void SetPullTriggerButtonYPosition()
 	{
 		if(PlayerPrefs.GetInt("ShowAd") == 0)
 		{

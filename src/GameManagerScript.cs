@@ -297,7 +297,7 @@ public class GameManagerScript : MonoBehaviour
 
         // Must run after the counter update: the button position follows the new value, e.g. after
         // the 200 banner the counter is 0, giving -260.
-        PullTriggerButtonBtn();
+        SetPullTriggerButtonYPosition();
 
 
         UI.GetComponent<UI_Gameplay>().PullTriggerButton.transform.localPosition = new Vector3(0, PullTriggerButtonYPosition, 40);
@@ -309,7 +309,7 @@ public class GameManagerScript : MonoBehaviour
     void ShowAd()
     { }
 
-    void PullTriggerButtonBtn()
+    void SetPullTriggerButtonYPosition()
     {
 
         // Only 0, 1 and 2 are handled; any other value keeps the previous position.
